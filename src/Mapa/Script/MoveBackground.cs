@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MoveBackground : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RemoveScript : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
