@@ -158,14 +158,17 @@ public class GameTests
     }
 
     [Fact]
-    public void EscPausesAndResumes()
+    public void EscPausesAndEscOrBackToGameResumes()
     {
-        Game.Line("esc");
-        Assert.Equal(0, Time.timeScale);
-        Assert.NotNull(GameObject.Find("PauseMenu"));
-        Game.Line("esc");
-        Assert.Equal(1, Time.timeScale);
-        Assert.Null(GameObject.Find("PauseMenu"));
+        foreach (var resume in new[] { "esc", "button backToGame" })
+        {
+            Game.Line("esc");
+            Assert.Equal(0, Time.timeScale);
+            Assert.NotNull(GameObject.Find("PauseMenu"));
+            Game.Line(resume);
+            Assert.Equal(1, Time.timeScale);
+            Assert.Null(GameObject.Find("PauseMenu"));
+        }
     }
 
     [Fact]

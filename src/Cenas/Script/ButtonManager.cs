@@ -20,7 +20,8 @@ public class ButtonManager : MonoBehaviour {
 
     public void backToGame() 
     {
-
+        Time.timeScale = 1;
+        pauseMenu.SetActive(false);
     }
 
     void Start()
