@@ -48,8 +48,11 @@ namespace UnityEngine
             {
                 body.transform.position += (Vector3)(body.velocity * (seconds * Time.timeScale));
             }
-            destroys.Where(d => d.due <= Time.time).ToList().ForEach(d => GameObject.all.Remove(d.obj as GameObject));
-            destroys.RemoveAll(d => d.due <= Time.time);
+            foreach (var d in destroys.Where(d => d.due <= Time.time).ToList())
+            {
+                destroys.Remove(d);
+                GameObject.all.Remove(d.obj as GameObject);
+            }
             var loaded = Application.pending;
             if (loaded != null)
             {
