@@ -74,7 +74,7 @@ public static class Game
             case "trigger" when a != null && b != null:
                 a.SendMessage("OnTriggerEnter2D", b.GetComponent<Collider2D>());
                 break;
-            case "button" when words.Length < 4 && typeof(ButtonManager).GetMethod(words[1]) != null:
+            case "button" when words.Length is 2 or 3 && typeof(ButtonManager).GetMethod(words[1]) != null:
                 GameObject.Find("Canvas").SendMessage(words[1], words.Length == 3 ? words[2] : null);
                 break;
             default:

@@ -130,6 +130,8 @@ public class GameTests
         Assert.Equal(0, Of<AudioSource>("MusicaNormal").volume);
         Game.Line("click 10 0");
         Game.Touch(GameObject.Find("Seta(Clone)"), GameObject.Find("Predador"));
+        Game.Frame();
+        Assert.Equal(Vector2.zero, Of<Rigidbody2D>("Predador").velocity);
         Assert.Equal(0, Of<AudioSource>("MusicaPredador").volume);
         Assert.Equal(0.5f, Of<AudioSource>("MusicaNormal").volume);
     }
@@ -149,6 +151,7 @@ public class GameTests
     [Fact]
     public void ButtonsSwitchSoundAndChangeScene()
     {
+        Assert.False(Game.Line("button"));
         Game.Line("button SoundOff");
         Assert.True(AudioListener.pause);
         Game.Line("button SoundOn");

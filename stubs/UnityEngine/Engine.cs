@@ -37,7 +37,7 @@ namespace UnityEngine
                 script.started = true;
                 script.Call("Start");
             }
-            scripts.ForEach(s => s.Call("Update"));
+            scripts.Where(s => s.enabled).ToList().ForEach(s => s.Call("Update"));
             coroutines.RemoveAll(c => !GameObject.all.Contains(c.owner.gameObject));
             foreach (var c in coroutines.Where(c => c.due <= Time.time).ToList())
             {

@@ -89,6 +89,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        public bool enabled = true;
         internal bool started;
 
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);

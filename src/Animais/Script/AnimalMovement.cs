@@ -129,6 +129,10 @@ public class AnimalMovement : MonoBehaviour
         {
             Destroy(gameObject);
         }
+        if (col.gameObject.tag == "Seta")
+        {
+            enabled = false;
+        }
         if(col.gameObject.tag == "Seta" && this.gameObject.tag == "Predador")
         {
             musicaNormal.volume = 0.5f;
