@@ -11,15 +11,15 @@ namespace UnityEngine
     {
         public string name;
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = (GameObject)original;
+            var source = original as GameObject;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.transform.localScale = source.transform.localScale;
             source.components.Skip(1).ToList().ForEach(c => copy.Add((Component)c.MemberwiseClone()));
-            return copy;
+            return copy as T;
         }
 
         public static void Destroy(Object obj, float t = 0) => Engine.destroys.Add((obj, Time.time + t));

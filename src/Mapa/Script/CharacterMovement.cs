@@ -74,8 +74,8 @@ public class CharacterMovement : MonoBehaviour
             Vector3 direction = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
             direction.Normalize();
             float rotateZ = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-            GameObject temBow = (GameObject)Instantiate(bow, transform.position, Quaternion.Euler(0, 0, rotateZ));
-            GameObject temArrow = (GameObject)Instantiate(arrow, transform.position, Quaternion.Euler(0, 0, rotateZ-90.0f));
+            Instantiate(bow, transform.position, Quaternion.Euler(0, 0, rotateZ));
+            GameObject temArrow = Instantiate(arrow, transform.position, Quaternion.Euler(0, 0, rotateZ-90.0f));
             arrowRigidbody = temArrow.GetComponent<Rigidbody2D>();
             arrowRigidbody.velocity = direction * arrowSpeed;
             arrowAmmo--;
@@ -88,7 +88,7 @@ public class CharacterMovement : MonoBehaviour
             Vector3 direction = Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position;
             direction.Normalize();
             float rotateZ = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-            GameObject temBow = (GameObject)Instantiate(bow, transform.position, Quaternion.Euler(0, 0, rotateZ));
+            Instantiate(bow, transform.position, Quaternion.Euler(0, 0, rotateZ));
             hunterAnimator.SetTrigger("shootTrigger");
             setaSemSetas.Play();
         }
