@@ -15,7 +15,7 @@ public class AnimalMovement : MonoBehaviour
     private GameObject musicaPredadorGameObject;
     private AudioSource musicaNormal;
     private AudioSource musicaPredador;
-    private Animator predadorAnimator;
+    private Animator animalAnimator;
 
     // Use this for initialization
     void Start()
@@ -26,7 +26,7 @@ public class AnimalMovement : MonoBehaviour
         musicaPredadorGameObject = GameObject.Find("MusicaPredador");
         musicaNormal = musicaNormalGameObject.GetComponent<AudioSource> ();
         musicaPredador = musicaPredadorGameObject.GetComponent<AudioSource>();
-        predadorAnimator = GetComponent<Animator>();
+        animalAnimator = GetComponent<Animator>();
     }
 
     // Update is called once per frame
@@ -103,13 +103,13 @@ public class AnimalMovement : MonoBehaviour
 
         if (animalRigidbody.velocity == Vector2.zero)
         {
-            predadorAnimator.SetBool("IsRunning", false);
+            animalAnimator.SetBool("IsRunning", false);
             BoxCollider2D boxCollider = GetComponent<BoxCollider2D>();
             boxCollider.size = new Vector2(3.09f, 4.94f);
         }
         else
         {
-            predadorAnimator.SetBool("IsRunning", true);
+            animalAnimator.SetBool("IsRunning", true);
             BoxCollider2D boxCollider = GetComponent<BoxCollider2D>();
             boxCollider.size = new Vector2(10.84f, 4.94f);
         }
